@@ -1,0 +1,7 @@
+namespace NameGenerator.Services
+{
+    public interface IReviewService
+    {
+        Task RequestReviewAsync();
+    }
+}

@@ -28,6 +28,7 @@ public static class MauiProgram
 		builder.Services.AddSingleton<IDataService, DataService>();
         builder.Services.AddSingleton<IFavouriteService, FavouriteService>();
 		builder.Services.AddSingleton<ILocalizationService, LocalizationService>();
+		builder.Services.AddSingleton<IVibrationService, VibrationService>();
 
         builder.Services.AddSingleton<MainAppPage>();
         builder.Services.AddSingleton<MainAppPageViewModel>();

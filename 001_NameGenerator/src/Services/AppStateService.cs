@@ -11,7 +11,6 @@ using System.Text.Json;
 
 using NameGenerator.Domain.Model;
 using NameGenerator.Domain.Contracts.Services;
-using NameGenerator.Domain.Extension;
 using Microsoft.Maui.Storage;
 
 namespace NameGenerator.Services

@@ -62,7 +62,7 @@ public class FavouriteService : IFavouriteService
     {
         if (_favourites.Any(x => x.Name == subject.Name))
         {
-            _favourites?.Remove(subject);
+            _favourites?.RemoveAll(x => x.Name == subject.Name);
             await SaveToStorageAsync();
         }
     }

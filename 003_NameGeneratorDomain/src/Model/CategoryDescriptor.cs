@@ -1,0 +1,11 @@
+/*
+ * A category of names and how many names it holds.
+ */
+namespace NameGenerator.Domain.Model
+{
+    public class CategoryDescriptor
+    {
+        public string Name { get; set; }
+        public int TagsCount { get; set; }
+    }
+}

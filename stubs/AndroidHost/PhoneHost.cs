@@ -1,0 +1,177 @@
+/*
+ * Stand-in for the Android device and its MAUI platform; no screen, no Android. It starts the app
+ * as MainApplication and the platform do, shows the page on top of the navigation stack as text,
+ * and takes taps as typed input: a number uses the thing shown with that number, "N value" chooses
+ * value in picker N.
+ */
+using System.Text;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Hosting;
+
+namespace AndroidHost;
+
+public sealed class PhoneHost
+{
+	static readonly TimeSpan workTimeout = TimeSpan.FromSeconds(10);
+
+	readonly UiThread ui = new();
+	readonly List<Action<string?>> taps = [];
+
+	PhoneHost()
+	{
+		SynchronizationContext.SetSynchronizationContext(ui);
+		Microsoft.Maui.Dispatching.DispatcherProvider.SetCurrent(ui);
+		DeviceServices.Install();
+
+		// As MainApplication does.
+		App = NameGenerator.Application.MauiProgram.CreateMauiApp();
+
+		// As the platform does: one window, with a handler whose context holds the app's services.
+		var context = new MauiContext(App.Services);
+		var application = App.Services.GetRequiredService<IApplication>();
+		Window = (Window)application.CreateWindow(new ActivationState(context));
+		Window.Handler = new WindowHandler(context);
+		((IWindow)Window).Created();
+		((IWindow)Window).Activated();
+		RunUntilIdle();
+	}
+
+	public MauiApp App { get; }
+
+	public Window Window { get; }
+
+	public Page CurrentPage => Window.Page!.Navigation.NavigationStack.LastOrDefault() ?? Window.Page!;
+
+	public static PhoneHost Start() => new();
+
+	/// <summary>Runs what the app has queued on the host's thread until its work is done.</summary>
+	public void RunUntilIdle() => ui.RunUntilIdle(workTimeout);
+
+	/// <summary>Uses the thing numbered in the line, lets the app work, and gives the screen.</summary>
+	public string Input(string line)
+	{
+		var parts = line.Trim().Split(' ', 2);
+		if (!int.TryParse(parts[0], out var number) || number < 1 || number > taps.Count)
+		{
+			return $"no such number: {line}\n" + Screen();
+		}
+
+		taps[number - 1](parts.Length > 1 ? parts[1].Trim() : null);
+		RunUntilIdle();
+		return Screen();
+	}
+
+	/// <summary>The page on top as text: each visible element in tree order, numbered where a finger can use it.</summary>
+	public string Screen()
+	{
+		taps.Clear();
+		var text = new StringBuilder($"-- {CurrentPage.GetType().Name} --\n");
+		Show(CurrentPage, text, "");
+		return text.ToString();
+	}
+
+	void Show(Element element, StringBuilder text, string indent)
+	{
+		if (element is VisualElement { IsVisible: false })
+		{
+			return;
+		}
+
+		if (element is View view)
+		{
+			foreach (var swipe in view.GestureRecognizers.OfType<SwipeGestureRecognizer>())
+			{
+				Tap(text, indent, $"swipe {swipe.Direction}", _ => swipe.Command?.Execute(swipe.CommandParameter));
+			}
+		}
+
+		switch (element)
+		{
+			case Label label:
+				text.Append($"{indent}label {label.Text}\n");
+				break;
+			case Button button:
+				Tap(text, indent, $"button {button.Text ?? FileOf(button.ImageSource)}", _ => button.SendClicked());
+				break;
+			case ImageButton imageButton:
+				Tap(text, indent, $"button {FileOf(imageButton.Source)}", _ => imageButton.SendClicked());
+				break;
+			case Image image:
+				text.Append($"{indent}image {FileOf(image.Source)}\n");
+				break;
+			case Picker picker:
+				var items = string.Join(", ", picker.ItemsSource?.Cast<object>() ?? []);
+				Tap(text, indent, $"picker {items}; selected: {picker.SelectedItem}", value => picker.SelectedItem = value);
+				break;
+			case SwipeView swipeView:
+				foreach (var swipeItem in swipeView.LeftItems.Concat(swipeView.RightItems).OfType<SwipeItem>())
+				{
+					Tap(text, indent, $"swipe item {swipeItem.Text}", _ => swipeItem.Command?.Execute(swipeItem.CommandParameter));
+				}
+				break;
+			case CollectionView collectionView:
+				ShowItems(collectionView, text, indent);
+				return;
+		}
+
+		foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
+		{
+			Show(child, text, indent);
+		}
+	}
+
+	void ShowItems(CollectionView collectionView, StringBuilder text, string indent)
+	{
+		foreach (var item in collectionView.ItemsSource?.Cast<object>() ?? [])
+		{
+			var selected = collectionView.SelectedItems.Contains(item) || Equals(collectionView.SelectedItem, item) ? " (selected)" : "";
+			if (collectionView.SelectionMode == SelectionMode.None)
+			{
+				text.Append($"{indent}item\n");
+			}
+			else
+			{
+				Tap(text, indent, $"item{selected}", _ => Select(collectionView, item));
+			}
+
+			var row = (View)collectionView.ItemTemplate.CreateContent();
+			row.BindingContext = item;
+			Show(row, text, indent + "  ");
+		}
+	}
+
+	static void Select(CollectionView collectionView, object item)
+	{
+		if (collectionView.SelectionMode == SelectionMode.Single)
+		{
+			collectionView.SelectedItem = item;
+		}
+		else if (!collectionView.SelectedItems.Remove(item))
+		{
+			collectionView.SelectedItems.Add(item);
+		}
+	}
+
+	void Tap(StringBuilder text, string indent, string what, Action<string?> use)
+	{
+		taps.Add(use);
+		text.Append($"{indent}[{taps.Count}] {what}\n");
+	}
+
+	static string? FileOf(ImageSource? source) => (source as FileImageSource)?.File;
+
+	/// <summary>The window's platform side: only the context that holds the app's services.</summary>
+	sealed class WindowHandler(IMauiContext context) : IElementHandler
+	{
+		public object? PlatformView => null;
+		public IElement? VirtualView { get; private set; }
+		public IMauiContext? MauiContext { get; private set; } = context;
+		public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
+		public void SetVirtualView(IElement view) => VirtualView = view;
+		public void UpdateValue(string property) { }
+		public void Invoke(string command, object? args = null) { }
+		public void DisconnectHandler() => VirtualView = null;
+	}
+}

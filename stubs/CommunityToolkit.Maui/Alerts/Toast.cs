@@ -1,0 +1,31 @@
+/*
+ * Stand-in for CommunityToolkit.Maui (not served here): Toast, which the Settings page shows. There
+ * is no screen to pop it up on, so Show writes its text as a line on standard output, the stand-in
+ * screen.
+ */
+using CommunityToolkit.Maui.Core;
+
+namespace CommunityToolkit.Maui.Alerts;
+
+public class Toast
+{
+	Toast(string text, ToastDuration duration, double textSize)
+	{
+		Text = text;
+		Duration = duration;
+		TextSize = textSize;
+	}
+
+	public string Text { get; }
+	public ToastDuration Duration { get; }
+	public double TextSize { get; }
+
+	public static Toast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14) => new(message, duration, textSize);
+
+	public Task Show(CancellationToken token = default)
+	{
+		token.ThrowIfCancellationRequested();
+		Console.WriteLine($"toast: {Text}");
+		return Task.CompletedTask;
+	}
+}

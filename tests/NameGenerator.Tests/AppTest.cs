@@ -1,9 +1,14 @@
 /*
  * Starts the app on the stand-in host for one test, with its own storage folder, and reads what the
- * host prints. Tests run one at a time: MAUI keeps static state.
+ * host prints. Tests run one at a time: MAUI keeps static state, and so do the names' marks, which
+ * each start clears as a new process would.
  */
+using System.Globalization;
 using AndroidHost;
 using Microsoft.Extensions.DependencyInjection;
+using NameGenerator.DataProviderService.Services;
+using NameGenerator.Domain.Model;
+using NameGenerator.Localization;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -19,20 +24,58 @@ public abstract class AppTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable(DeviceServices.DataFolderVariable, dataFolder);
 		Console.SetOut(Printed);
-		Host = PhoneHost.Start();
+		Restart();
 	}
 
 	protected PhoneHost Host { get; private set; }
 
 	protected T Get<T>() where T : notnull => Host.App.Services.GetRequiredService<T>();
 
-	/// <summary>Starts the app again on the same storage, as after closing it.</summary>
-	protected void Restart() => Host = PhoneHost.Start();
+	/// <summary>Starts the app, again on the same storage after the first time, as after closing it.</summary>
+	protected void Restart()
+	{
+		ClearMarks();
+		LocalizationResourceManager.Instance.SetCulture(CultureInfo.CurrentCulture);
+		Host = PhoneHost.Start();
+	}
 
-	/// <summary>Taps the first thing on the screen whose line ends with the text, and gives the new screen.</summary>
+	/// <summary>Clears the names' marks, which live in a static list of the data provider.</summary>
+	public static void ClearMarks()
+	{
+		var names = typeof(DataService).Assembly.GetType("NameGenerator.DataProviderService.Constants.AppContentConstants")!;
+		foreach (var name in (List<ContentDescriptor>)names.GetField("Tags")!.GetValue(null)!)
+		{
+			name.HasBeenMarked = false;
+		}
+	}
+
+	/// <summary>Waits for an app task on the host's thread, running what it queues there meanwhile.</summary>
+	protected T Await<T>(Task<T> task)
+	{
+		Await((Task)task);
+		return task.Result;
+	}
+
+	protected void Await(Task task)
+	{
+		var deadline = DateTime.UtcNow.AddSeconds(10);
+		while (!task.IsCompleted && DateTime.UtcNow < deadline)
+		{
+			Host.RunUntilIdle();
+		}
+		task.GetAwaiter().GetResult();
+	}
+
+	/// <summary>
+	/// Taps the first thing on the screen whose line ends with the text, or the numbered line above it
+	/// (a list item above its label), and gives the new screen.
+	/// </summary>
 	protected string Tap(string text, string value = null)
 	{
-		var line = Host.Screen().Split('\n').First(l => l.TrimEnd().EndsWith(text) && l.Contains("] "));
+		var lines = Host.Screen().Split('\n');
+		var index = Array.FindIndex(lines, l => l.EndsWith(text));
+		Assert.True(index >= 0, $"'{text}' is not on the screen:\n{Host.Screen()}");
+		var line = lines.Take(index + 1).Last(l => l.Contains("] "));
 		var number = line[(line.IndexOf('[') + 1)..line.IndexOf(']')];
 		return Host.Input(value == null ? number : $"{number} {value}");
 	}

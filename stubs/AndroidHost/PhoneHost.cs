@@ -21,33 +21,32 @@ public sealed class PhoneHost
 
 	PhoneHost()
 	{
-		SynchronizationContext.SetSynchronizationContext(ui);
 		Microsoft.Maui.Dispatching.DispatcherProvider.SetCurrent(ui);
 		DeviceServices.Install();
+		OnUiThread(() =>
+		{
+			// As MainApplication does.
+			App = NameGenerator.Application.MauiProgram.CreateMauiApp();
 
-		// As MainApplication does.
-		App = NameGenerator.Application.MauiProgram.CreateMauiApp();
-
-		// As the platform does: one window, with a handler whose context holds the app's services.
-		var context = new MauiContext(App.Services);
-		var application = App.Services.GetRequiredService<IApplication>();
-		Window = (Window)application.CreateWindow(new ActivationState(context));
-		Window.Handler = new WindowHandler(context);
-		((IWindow)Window).Created();
-		((IWindow)Window).Activated();
-		RunUntilIdle();
+			// As the platform does: one window, with a handler whose context holds the app's services.
+			var context = new MauiContext(App.Services);
+			var application = App.Services.GetRequiredService<IApplication>();
+			Window = (Window)application.CreateWindow(new ActivationState(context));
+			Window.Handler = new WindowHandler(context);
+			((IWindow)Window).Created();
+			((IWindow)Window).Activated();
+			ui.RunUntilIdle(workTimeout);
+			return Window;
+		});
 	}
 
-	public MauiApp App { get; }
+	public MauiApp App { get; private set; }
 
-	public Window Window { get; }
+	public Window Window { get; private set; }
 
 	public Page CurrentPage => Window.Page!.Navigation.NavigationStack.LastOrDefault() ?? Window.Page!;
 
 	public static PhoneHost Start() => new();
-
-	/// <summary>Runs what the app has queued on the host's thread until its work is done.</summary>
-	public void RunUntilIdle() => ui.RunUntilIdle(workTimeout);
 
 	/// <summary>Uses the thing numbered in the line, lets the app work, and gives the screen.</summary>
 	public string Input(string line)
@@ -58,9 +57,40 @@ public sealed class PhoneHost
 			return $"no such number: {line}\n" + Screen();
 		}
 
-		taps[number - 1](parts.Length > 1 ? parts[1].Trim() : null);
-		RunUntilIdle();
-		return Screen();
+		return OnUiThread(() =>
+		{
+			taps[number - 1](parts.Length > 1 ? parts[1].Trim() : null);
+			ui.RunUntilIdle(workTimeout);
+			return Screen();
+		});
+	}
+
+	/// <summary>Calls the app on the host's thread, as the platform would, and lets it work until the call's task is done.</summary>
+	public TTask Call<TTask>(Func<TTask> call) where TTask : Task => OnUiThread(() =>
+	{
+		var task = call();
+		var deadline = DateTime.UtcNow + workTimeout;
+		do
+		{
+			ui.RunUntilIdle(workTimeout);
+		}
+		while (!task.IsCompleted && DateTime.UtcNow < deadline);
+		return task;
+	});
+
+	/// <summary>Runs work with the host's thread as the current context, and gives the caller's context back.</summary>
+	T OnUiThread<T>(Func<T> work)
+	{
+		var caller = SynchronizationContext.Current;
+		SynchronizationContext.SetSynchronizationContext(ui);
+		try
+		{
+			return work();
+		}
+		finally
+		{
+			SynchronizationContext.SetSynchronizationContext(caller);
+		}
 	}
 
 	/// <summary>The page on top as text: each visible element in tree order, numbered where a finger can use it.</summary>

@@ -49,23 +49,6 @@ public abstract class AppTest : IDisposable
 		}
 	}
 
-	/// <summary>Waits for an app task on the host's thread, running what it queues there meanwhile.</summary>
-	protected T Await<T>(Task<T> task)
-	{
-		Await((Task)task);
-		return task.Result;
-	}
-
-	protected void Await(Task task)
-	{
-		var deadline = DateTime.UtcNow.AddSeconds(10);
-		while (!task.IsCompleted && DateTime.UtcNow < deadline)
-		{
-			Host.RunUntilIdle();
-		}
-		task.GetAwaiter().GetResult();
-	}
-
 	/// <summary>
 	/// Taps the first thing on the screen whose line ends with the text, or the numbered line above it
 	/// (a list item above its label), and gives the new screen.

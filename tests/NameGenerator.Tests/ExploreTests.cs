@@ -14,9 +14,9 @@ public class ExploreTests : AppTest
 	[Fact]
 	public void Load_ShowsANameWithCategoryGroupAndPicture_NeverRepeatedNorAFavourite()
 	{
-		Await(Get<IFavouriteService>().Add(new FavouriteContent { Name = "Garnier", Image = "img002.jpg" }));
+		Host.Call(() => Get<IFavouriteService>().Add(new FavouriteContent { Name = "Garnier", Image = "img002.jpg" }));
 		Restart();
-		Await(Get<IDataService>().ReloadTagsByFilter(["Trendy"], ["M"]));
+		Host.Call(() => Get<IDataService>().ReloadTagsByFilter(["Trendy"], ["M"]));
 
 		var screen = Tap("button Explore");
 		var shown = new List<string> { Explore.Name };

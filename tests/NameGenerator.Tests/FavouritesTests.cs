@@ -12,7 +12,7 @@ public class FavouritesTests : AppTest
 	{
 		foreach (var name in names)
 		{
-			Await(Favourites.Add(new FavouriteContent { Name = name, Image = $"pic-{name}.jpg" }));
+			Host.Call(() => Favourites.Add(new FavouriteContent { Name = name, Image = $"pic-{name}.jpg" }));
 		}
 		Tap("button Favourites");
 	}
@@ -60,8 +60,8 @@ public class FavouritesTests : AppTest
 	[Fact]
 	public void Add_IgnoresASecondFavouriteOfTheSameName()
 	{
-		Await(Favourites.Add(new FavouriteContent { Name = "Rex", Image = "a.jpg" }));
-		Await(Favourites.Add(new FavouriteContent { Name = "Rex", Image = "b.jpg" }));
+		Host.Call(() => Favourites.Add(new FavouriteContent { Name = "Rex", Image = "a.jpg" }));
+		Host.Call(() => Favourites.Add(new FavouriteContent { Name = "Rex", Image = "b.jpg" }));
 
 		Restart();
 		Assert.Equal(["a.jpg"], Favourites.Favourites.Select(f => f.Image));
@@ -70,12 +70,12 @@ public class FavouritesTests : AppTest
 	[Fact]
 	public void Load_ReadsTheStoredList_AndAStoredNullAsEmpty()
 	{
-		Await(SecureStorage.Default.SetAsync("fav_oauth_token", """[{"Image":"a.jpg","Name":"Rex"}]"""));
-		Await(Favourites.LoadAsync());
+		Host.Call(() => SecureStorage.Default.SetAsync("fav_oauth_token", """[{"Image":"a.jpg","Name":"Rex"}]"""));
+		Host.Call(() => Favourites.LoadAsync());
 		Assert.Equal(["Rex"], Favourites.Favourites.Select(f => f.Name));
 
-		Await(SecureStorage.Default.SetAsync("fav_oauth_token", "null"));
-		Await(Favourites.LoadAsync());
+		Host.Call(() => SecureStorage.Default.SetAsync("fav_oauth_token", "null"));
+		Host.Call(() => Favourites.LoadAsync());
 		Assert.Empty(Favourites.Favourites);
 	}
 }

@@ -65,7 +65,7 @@ public class FilterTests : AppTest
 	[Fact]
 	public void Load_RestoresTheSavedNamesInTheOrderOfTheFullList()
 	{
-		Await(Names.ReloadTagsByFilter(["UK", "IT"], ["M"]));
+		Host.Call(() => Names.ReloadTagsByFilter(["UK", "IT"], ["M"]));
 
 		Assert.Equal(["IT", "UK", "M"], Selected(OpenFilter()));
 		var filter = Get<FilterPageViewModel>();
@@ -80,9 +80,12 @@ public class FilterTests : AppTest
 		var categories = filter.CategoriesSelected;
 		var groups = filter.GroupsSelected;
 
-		filter.CategorySelectionChangedCommand.Execute(new List<object>());
-		filter.GroupSelectionChangedCommand.Execute(new List<object> { new CategoryDescriptor { Name = "IT" } });
-		Host.RunUntilIdle();
+		Host.Call(() =>
+		{
+			filter.CategorySelectionChangedCommand.Execute(new List<object>());
+			filter.GroupSelectionChangedCommand.Execute(new List<object> { new CategoryDescriptor { Name = "IT" } });
+			return Task.CompletedTask;
+		});
 
 		Assert.Same(categories, filter.CategoriesSelected);
 		Assert.Same(groups, filter.GroupsSelected);

@@ -11,7 +11,7 @@ public class StartTests : AppTest
 	[Fact]
 	public void Start_LoadsFavouritesAndNamesAndShowsTheMainPage()
 	{
-		Await(Get<IFavouriteService>().Add(new FavouriteContent { Name = "Laurent", Image = "img001.jpg" }));
+		Host.Call(() => Get<IFavouriteService>().Add(new FavouriteContent { Name = "Laurent", Image = "img001.jpg" }));
 		Restart();
 
 		var screen = Host.Screen();
@@ -23,8 +23,8 @@ public class StartTests : AppTest
 
 		// The favourite is marked as seen: the four Trendy M names give the other three, then nothing.
 		var names = Get<IDataService>();
-		Await(names.ReloadTagsByFilter(["Trendy"], ["M"]));
-		var offered = Enumerable.Range(0, 4).Select(_ => Await(names.GetRandomContentAsync())?.Tag).ToList();
+		Host.Call(() => names.ReloadTagsByFilter(["Trendy"], ["M"]));
+		var offered = Enumerable.Range(0, 4).Select(_ => Host.Call(() => names.GetRandomContentAsync()).Result?.Tag).ToList();
 		Assert.Equal(3, offered.Count(name => name != null));
 		Assert.DoesNotContain("Laurent", offered);
 	}

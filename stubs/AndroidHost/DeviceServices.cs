@@ -30,12 +30,15 @@ public static class DeviceServices
 		Set(typeof(Share), "SetDefault", new PrintedShare());
 		Set(typeof(Browser), "SetDefault", new PrintedBrowser());
 		Set(typeof(Vibration), "SetDefault", new PrintedVibration());
+#pragma warning disable CS0612
 		DependencyService.Register<IFontNamedSizeService, NamedFontSizes>();
+#pragma warning restore CS0612
 	}
 
 	public static void Set(Type facade, string setter, object implementation) =>
 		facade.GetMethod(setter, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [implementation]);
 
+#pragma warning disable CS0612 // Named font sizes are obsolete in MAUI, and the Settings page still asks for one.
 	sealed class NamedFontSizes : IFontNamedSizeService
 	{
 		public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
@@ -48,6 +51,7 @@ public static class DeviceServices
 			_ => 14,
 		};
 	}
+#pragma warning restore CS0612
 
 	sealed class FileSecureStorage : ISecureStorage
 	{
@@ -140,17 +144,9 @@ public static class DeviceServices
 			return Task.CompletedTask;
 		}
 
-		public Task RequestAsync(ShareFileRequest request)
-		{
-			Console.WriteLine($"share: {request.File?.FullPath}");
-			return Task.CompletedTask;
-		}
+		public Task RequestAsync(ShareFileRequest request) => throw new NotSupportedException("The app shares text only.");
 
-		public Task RequestAsync(ShareMultipleFilesRequest request)
-		{
-			Console.WriteLine($"share: {string.Join(", ", request.Files?.Select(f => f.FullPath) ?? [])}");
-			return Task.CompletedTask;
-		}
+		public Task RequestAsync(ShareMultipleFilesRequest request) => throw new NotSupportedException("The app shares text only.");
 	}
 
 	sealed class PrintedBrowser : IBrowser

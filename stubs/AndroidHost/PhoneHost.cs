@@ -23,26 +23,26 @@ public sealed class PhoneHost
 	{
 		Microsoft.Maui.Dispatching.DispatcherProvider.SetCurrent(ui);
 		DeviceServices.Install();
-		OnUiThread(() =>
-		{
-			// As MainApplication does.
-			App = NameGenerator.Application.MauiProgram.CreateMauiApp();
 
-			// As the platform does: one window, with a handler whose context holds the app's services.
+		// As MainApplication does.
+		App = OnUiThread(NameGenerator.Application.MauiProgram.CreateMauiApp);
+
+		// As the platform does: one window, with a handler whose context holds the app's services.
+		Window = OnUiThread(() =>
+		{
 			var context = new MauiContext(App.Services);
-			var application = App.Services.GetRequiredService<IApplication>();
-			Window = (Window)application.CreateWindow(new ActivationState(context));
-			Window.Handler = new WindowHandler(context);
-			((IWindow)Window).Created();
-			((IWindow)Window).Activated();
+			var window = (Window)App.Services.GetRequiredService<IApplication>().CreateWindow(new ActivationState(context));
+			window.Handler = new WindowHandler(context);
+			((IWindow)window).Created();
+			((IWindow)window).Activated();
 			ui.RunUntilIdle(workTimeout);
-			return Window;
+			return window;
 		});
 	}
 
-	public MauiApp App { get; private set; }
+	public MauiApp App { get; }
 
-	public Window Window { get; private set; }
+	public Window Window { get; }
 
 	public Page CurrentPage => Window.Page!.Navigation.NavigationStack.LastOrDefault() ?? Window.Page!;
 
@@ -136,7 +136,7 @@ public sealed class PhoneHost
 				Tap(text, indent, $"picker {items}; selected: {picker.SelectedItem}", value => picker.SelectedItem = value);
 				break;
 			case SwipeView swipeView:
-				foreach (var swipeItem in swipeView.LeftItems.Concat(swipeView.RightItems).OfType<SwipeItem>())
+				foreach (var swipeItem in swipeView.LeftItems.OfType<SwipeItem>())
 				{
 					Tap(text, indent, $"swipe item {swipeItem.Text}", _ => swipeItem.Command?.Execute(swipeItem.CommandParameter));
 				}
@@ -156,31 +156,25 @@ public sealed class PhoneHost
 	{
 		foreach (var item in collectionView.ItemsSource?.Cast<object>() ?? [])
 		{
-			var selected = collectionView.SelectedItems.Contains(item) || Equals(collectionView.SelectedItem, item) ? " (selected)" : "";
+			var selected = collectionView.SelectedItems.Contains(item) ? " (selected)" : "";
 			if (collectionView.SelectionMode == SelectionMode.None)
 			{
 				text.Append($"{indent}item\n");
 			}
 			else
 			{
-				Tap(text, indent, $"item{selected}", _ => Select(collectionView, item));
+				Tap(text, indent, $"item{selected}", _ =>
+				{
+					if (!collectionView.SelectedItems.Remove(item))
+					{
+						collectionView.SelectedItems.Add(item);
+					}
+				});
 			}
 
 			var row = (View)collectionView.ItemTemplate.CreateContent();
 			row.BindingContext = item;
 			Show(row, text, indent + "  ");
-		}
-	}
-
-	static void Select(CollectionView collectionView, object item)
-	{
-		if (collectionView.SelectionMode == SelectionMode.Single)
-		{
-			collectionView.SelectedItem = item;
-		}
-		else if (!collectionView.SelectedItems.Remove(item))
-		{
-			collectionView.SelectedItems.Add(item);
 		}
 	}
 

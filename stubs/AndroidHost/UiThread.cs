@@ -18,20 +18,6 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
 
 	public override void Post(SendOrPostCallback d, object? state) => queue.Add(() => d(state));
 
-	public override void Send(SendOrPostCallback d, object? state)
-	{
-		if (IsDispatchRequired)
-		{
-			using var done = new ManualResetEventSlim();
-			Post(_ => { try { d(state); } finally { done.Set(); } }, null);
-			done.Wait();
-		}
-		else
-		{
-			d(state);
-		}
-	}
-
 	public override SynchronizationContext CreateCopy() => this;
 
 	public override void OperationStarted() => Interlocked.Increment(ref operations);

@@ -9,23 +9,16 @@ namespace CommunityToolkit.Maui.Alerts;
 
 public class Toast
 {
-	Toast(string text, ToastDuration duration, double textSize)
-	{
-		Text = text;
-		Duration = duration;
-		TextSize = textSize;
-	}
+	readonly string text;
 
-	public string Text { get; }
-	public ToastDuration Duration { get; }
-	public double TextSize { get; }
+	Toast(string text) => this.text = text;
 
-	public static Toast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14) => new(message, duration, textSize);
+	public static Toast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14) => new(message);
 
 	public Task Show(CancellationToken token = default)
 	{
 		token.ThrowIfCancellationRequested();
-		Console.WriteLine($"toast: {Text}");
+		Console.WriteLine($"toast: {text}");
 		return Task.CompletedTask;
 	}
 }

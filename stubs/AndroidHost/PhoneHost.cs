@@ -57,12 +57,12 @@ public sealed class PhoneHost
 			return $"no such number: {line}\n" + Screen();
 		}
 
-		return OnUiThread(() =>
+		Call(() =>
 		{
 			taps[number - 1](parts.Length > 1 ? parts[1].Trim() : null);
-			ui.RunUntilIdle(workTimeout);
-			return Screen();
+			return Task.CompletedTask;
 		});
+		return Screen();
 	}
 
 	/// <summary>Calls the app on the host's thread, as the platform would, and lets it work until the call's task is done.</summary>

@@ -2,12 +2,14 @@
  * Stand-in for the Android device and its MAUI platform; no screen, no Android. It starts the app
  * as MainApplication and the platform do, shows the page on top of the navigation stack as text,
  * and takes taps as typed input: a number uses the thing shown with that number, "N value" chooses
- * value in picker N.
+ * value in picker N. Alerts print a line and are dismissed at once.
  */
 using System.Text;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
+using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Hosting;
 
 namespace AndroidHost;
@@ -27,12 +29,14 @@ public sealed class PhoneHost
 		// As MainApplication does.
 		App = OnUiThread(NameGenerator.Application.MauiProgram.CreateMauiApp);
 
-		// As the platform does: one window, with a handler whose context holds the app's services.
+		// As the platform does: one window, with a handler whose context holds the app's services and
+		// the platform's alert, and a handler for its navigation page.
 		Window = OnUiThread(() =>
 		{
-			var context = new MauiContext(App.Services);
+			var context = new MauiContext(new PlatformServices(App.Services));
 			var window = (Window)App.Services.GetRequiredService<IApplication>().CreateWindow(new ActivationState(context));
 			window.Handler = new WindowHandler(context);
+			window.Page!.Handler = new NavigationHandler(context);
 			((IWindow)window).Created();
 			((IWindow)window).Activated();
 			ui.RunUntilIdle(workTimeout);
@@ -197,5 +201,55 @@ public sealed class PhoneHost
 		public void UpdateValue(string property) { }
 		public void Invoke(string command, object? args = null) { }
 		public void DisconnectHandler() => VirtualView = null;
+	}
+
+	/// <summary>The app's services, and the platform's alert dialog that MAUI asks the window's services for.</summary>
+	sealed class PlatformServices(IServiceProvider app) : IKeyedServiceProvider
+	{
+		const string AlertKey = "Microsoft.Maui.Controls.DisplayAlert";
+
+		static readonly Func<Page, AlertArguments, Task<bool>> alert = (_, arguments) =>
+		{
+			// The only button is the cancel button (OK), so dismissing it is the answer.
+			Console.WriteLine($"alert: {arguments.Title}: {arguments.Message} [{arguments.Cancel}]");
+			return Task.FromResult(false);
+		};
+
+		public object? GetService(Type serviceType) => app.GetService(serviceType);
+
+		public object? GetKeyedService(Type serviceType, object? serviceKey) =>
+			AlertKey.Equals(serviceKey) && serviceType == alert.GetType() ? alert : ((IKeyedServiceProvider)app).GetKeyedService(serviceType, serviceKey);
+
+		public object GetRequiredKeyedService(Type serviceType, object? serviceKey) =>
+			GetKeyedService(serviceType, serviceKey) ?? ((IKeyedServiceProvider)app).GetRequiredKeyedService(serviceType, serviceKey);
+	}
+
+	/// <summary>The navigation page's platform side: each navigation is done at once, its pages shown.</summary>
+	sealed class NavigationHandler(IMauiContext context) : IViewHandler
+	{
+		public object? PlatformView => null;
+		public object? ContainerView => null;
+		public bool HasContainer { get; set; }
+		public IView? VirtualView { get; private set; }
+		IElement? IElementHandler.VirtualView => VirtualView;
+		public IMauiContext? MauiContext { get; private set; } = context;
+		public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
+		public void SetVirtualView(IElement view) => VirtualView = (IView)view;
+		public void UpdateValue(string property) { }
+		public Size GetDesiredSize(double widthConstraint, double heightConstraint) => Size.Zero;
+		public void PlatformArrange(Rect frame) { }
+		public void DisconnectHandler() => VirtualView = null;
+
+		public void Invoke(string command, object? args = null)
+		{
+			if (command == nameof(IStackNavigation.RequestNavigation) && args is NavigationRequest request)
+			{
+				foreach (var page in request.NavigationStack.OfType<Page>())
+				{
+					page.IsPlatformEnabled = true;
+				}
+				((IStackNavigation)VirtualView!).NavigationFinished(request.NavigationStack);
+			}
+		}
 	}
 }

@@ -73,4 +73,16 @@ public class ServiceTests : AppTest
 
 		Assert.False(new TimePicker().TextColorTo(Colors.Red).Result);
 	}
+
+	[Fact]
+	public void Alert_ShowsTheTitledMessageOverThePageOnTop_AndFinishesWhenDismissed()
+	{
+		var alerts = Get<IAlertService>();
+
+		Assert.True(Host.Call(() => alerts.ShowNotification(Host.CurrentPage, "Hello", "On the main page")).IsCompletedSuccessfully);
+		Tap("button Explore");
+		Assert.True(Host.Call(() => alerts.ShowNotification(Host.CurrentPage, "Hello", "On Explore")).IsCompletedSuccessfully);
+
+		Assert.Equal("alert: Hello: On the main page [OK]\nalert: Hello: On Explore [OK]\n", Printed.ToString());
+	}
 }

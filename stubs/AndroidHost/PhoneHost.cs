@@ -35,8 +35,8 @@ public sealed class PhoneHost
 		{
 			var context = new MauiContext(new PlatformServices(App.Services));
 			var window = (Window)App.Services.GetRequiredService<IApplication>().CreateWindow(new ActivationState(context));
-			window.Handler = new WindowHandler(context);
-			window.Page!.Handler = new NavigationHandler(context);
+			window.Handler = new PlatformHandler(context);
+			window.Page!.Handler = new PlatformHandler(context);
 			((IWindow)window).Created();
 			((IWindow)window).Activated();
 			ui.RunUntilIdle(workTimeout);
@@ -190,19 +190,6 @@ public sealed class PhoneHost
 
 	static string? FileOf(ImageSource? source) => (source as FileImageSource)?.File;
 
-	/// <summary>The window's platform side: only the context that holds the app's services.</summary>
-	sealed class WindowHandler(IMauiContext context) : IElementHandler
-	{
-		public object? PlatformView => null;
-		public IElement? VirtualView { get; private set; }
-		public IMauiContext? MauiContext { get; private set; } = context;
-		public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
-		public void SetVirtualView(IElement view) => VirtualView = view;
-		public void UpdateValue(string property) { }
-		public void Invoke(string command, object? args = null) { }
-		public void DisconnectHandler() => VirtualView = null;
-	}
-
 	/// <summary>The app's services, and the platform's alert dialog that MAUI asks the window's services for.</summary>
 	sealed class PlatformServices(IServiceProvider app) : IKeyedServiceProvider
 	{
@@ -224,21 +211,25 @@ public sealed class PhoneHost
 			GetKeyedService(serviceType, serviceKey) ?? ((IKeyedServiceProvider)app).GetRequiredKeyedService(serviceType, serviceKey);
 	}
 
-	/// <summary>The navigation page's platform side: each navigation is done at once, its pages shown.</summary>
-	sealed class NavigationHandler(IMauiContext context) : IViewHandler
+	/// <summary>
+	/// The platform side of the window and of its navigation page: the context that holds the app's
+	/// services; each navigation is done at once, its pages shown.
+	/// </summary>
+	sealed class PlatformHandler(IMauiContext context) : IViewHandler
 	{
+		IElement? element;
 		public object? PlatformView => null;
 		public object? ContainerView => null;
 		public bool HasContainer { get; set; }
-		public IView? VirtualView { get; private set; }
-		IElement? IElementHandler.VirtualView => VirtualView;
+		public IView? VirtualView => element as IView;
+		IElement? IElementHandler.VirtualView => element;
 		public IMauiContext? MauiContext { get; private set; } = context;
 		public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
-		public void SetVirtualView(IElement view) => VirtualView = (IView)view;
+		public void SetVirtualView(IElement view) => element = view;
 		public void UpdateValue(string property) { }
 		public Size GetDesiredSize(double widthConstraint, double heightConstraint) => Size.Zero;
 		public void PlatformArrange(Rect frame) { }
-		public void DisconnectHandler() => VirtualView = null;
+		public void DisconnectHandler() => element = null;
 
 		public void Invoke(string command, object? args = null)
 		{
@@ -248,7 +239,7 @@ public sealed class PhoneHost
 				{
 					page.IsPlatformEnabled = true;
 				}
-				((IStackNavigation)VirtualView!).NavigationFinished(request.NavigationStack);
+				((IStackNavigation)element!).NavigationFinished(request.NavigationStack);
 			}
 		}
 	}

@@ -7,6 +7,7 @@
 using System.Text;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
+using Microsoft.Maui.Animations;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
@@ -190,10 +191,15 @@ public sealed class PhoneHost
 
 	static string? FileOf(ImageSource? source) => (source as FileImageSource)?.File;
 
-	/// <summary>The app's services, and the platform's alert dialog that MAUI asks the window's services for.</summary>
+	/// <summary>
+	/// The app's services, and what MAUI asks the window's services for from the platform: the alert
+	/// dialog and the animation manager.
+	/// </summary>
 	sealed class PlatformServices(IServiceProvider app) : IKeyedServiceProvider
 	{
 		const string AlertKey = "Microsoft.Maui.Controls.DisplayAlert";
+
+		readonly AnimationManager animations = new(new PlatformTicker());
 
 		static readonly Func<Page, AlertArguments, Task<bool>> alert = (_, arguments) =>
 		{
@@ -202,13 +208,36 @@ public sealed class PhoneHost
 			return Task.FromResult(false);
 		};
 
-		public object? GetService(Type serviceType) => app.GetService(serviceType);
+		public object? GetService(Type serviceType) => serviceType == typeof(IAnimationManager) ? animations : app.GetService(serviceType);
 
 		public object? GetKeyedService(Type serviceType, object? serviceKey) =>
 			AlertKey.Equals(serviceKey) && serviceType == alert.GetType() ? alert : ((IKeyedServiceProvider)app).GetKeyedService(serviceType, serviceKey);
 
 		public object GetRequiredKeyedService(Type serviceType, object? serviceKey) =>
 			GetKeyedService(serviceType, serviceKey) ?? ((IKeyedServiceProvider)app).GetRequiredKeyedService(serviceType, serviceKey);
+	}
+
+	/// <summary>
+	/// MAUI's ticker, started and stopped by one thread at a time as on the phone: its timer's thread
+	/// stops it when the last animation ends while the app's thread may start or stop it.
+	/// </summary>
+	sealed class PlatformTicker : Ticker
+	{
+		public override void Start()
+		{
+			lock (this)
+			{
+				base.Start();
+			}
+		}
+
+		public override void Stop()
+		{
+			lock (this)
+			{
+				base.Stop();
+			}
+		}
 	}
 
 	/// <summary>

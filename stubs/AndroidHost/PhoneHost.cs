@@ -31,7 +31,7 @@ public sealed class PhoneHost
 		App = OnUiThread(NameGenerator.Application.MauiProgram.CreateMauiApp);
 
 		// As the platform does: one window, with a handler whose context holds the app's services and
-		// the platform's alert, and a handler for its navigation page.
+		// the platform's alert and animation manager, and a handler for its navigation page.
 		Window = OnUiThread(() =>
 		{
 			var context = new MauiContext(new PlatformServices(App.Services));

@@ -118,7 +118,7 @@ namespace NameGenerator.DataProviderService.Services
                 _currentPictureIndex++;
                 if (_currentPictureIndex >= _totalpictures - 1)
                 {
-                    _currentPictureIndex = 1;
+                    _currentPictureIndex = 0;
                 }
                 return tmp;
             });

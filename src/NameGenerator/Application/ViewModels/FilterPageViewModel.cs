@@ -299,27 +299,27 @@ public class FilterPageViewModel : ViewModelBase
         // property assignment run on a thread-pool task.
         await Task.Run(() =>
         {
-            var selectioned = source as IList<object>;
+            var selectedItems = source as IList<object>;
 
-            var l = new List<CategoryDescriptor>();
+            var selected = new List<CategoryDescriptor>();
 
             // Iterates every currently selected row, not only the change, so the result is the
             // full new selection.
-            foreach (var item in selectioned)
+            foreach (var item in selectedItems)
             {
                 // Entries that are not CategoryDescriptor are skipped, so only categories reach
                 // the list.
                 if (item is CategoryDescriptor categoryDescriptor)
                 {
-                    l.Add((CategoryDescriptor)categoryDescriptor);
+                    selected.Add(categoryDescriptor);
                 }
             }
 
             // Only a non-empty result replaces CategoriesSelected. An empty result leaves the
             // previous selection in place.
-            if (l.Count > 0)
+            if (selected.Count > 0)
             {
-                CategoriesSelected = new ObservableCollection<CategoryDescriptor>(l);
+                CategoriesSelected = new ObservableCollection<CategoryDescriptor>(selected);
             }
         });
     }
@@ -337,23 +337,23 @@ public class FilterPageViewModel : ViewModelBase
         // Same pattern as CategorySelectionChangedAsync, applied to groups.
         await Task.Run(() =>
         {
-            var selectioned = source as IList<object>;
+            var selectedItems = source as IList<object>;
 
-            var l = new List<GroupDescriptor>();
+            var selected = new List<GroupDescriptor>();
 
-            foreach (var item in selectioned)
+            foreach (var item in selectedItems)
             {
                 // Keeps only GroupDescriptor entries from the selected rows.
                 if (item is GroupDescriptor groupDescriptor)
                 {
-                    l.Add((GroupDescriptor)groupDescriptor);
+                    selected.Add(groupDescriptor);
                 }
             }
 
             // An empty result leaves GroupsSelected unchanged.
-            if (l.Count > 0)
+            if (selected.Count > 0)
             {
-                GroupsSelected = new ObservableCollection<GroupDescriptor>(l);
+                GroupsSelected = new ObservableCollection<GroupDescriptor>(selected);
             }
         });
     }
@@ -364,13 +364,13 @@ public class FilterPageViewModel : ViewModelBase
     /// Updates the UI Control values in this instance as the data is retrieved.
     /// </summary>
     /// <value>
-    /// Method UpdateUserInterfaceCategoriesSelected updates the selected Controls (CollectionViews to display themed data), which are cast to SelectableItemsView to facilitate the aggregation of filter lists.
+    /// Method UpdateUserInterfaceCategoriesSelected updates the selected Controls (CollectionViews to display themed data) to facilitate the aggregation of filter lists.
     /// </value>
     private void UpdateUserInterfaceCategoriesSelected(IEnumerable<CategoryDescriptor> currentList)
     {
         // Collects the rows to mark. UpdateSelectedItems takes a list of objects, hence the
         // List<object>.
-        var Exploresel = new List<object>();
+        var rowsToSelect = new List<object>();
 
         // Keeps items whose Name exists in Categories. The item itself is added, not the matched
         // result. Items from OnLoadAsync already come from Categories, so both refer to the same
@@ -382,11 +382,11 @@ public class FilterPageViewModel : ViewModelBase
 
             if (result != null)
             {
-                Exploresel.Add(item);
+                rowsToSelect.Add(item);
             }
         }
 
-        (CategoryCollectionView as SelectableItemsView)?.UpdateSelectedItems(Exploresel);
+        CategoryCollectionView?.UpdateSelectedItems(rowsToSelect);
 
     }
 
@@ -395,12 +395,12 @@ public class FilterPageViewModel : ViewModelBase
     /// Updates the UI Control values in this instance as the data is retrieved.
     /// </summary>
     /// <value>
-    /// Method UpdateUserInterfaceGroupsSelected updates the selected Controls (CollectionViews to display themed data), which are cast to SelectableItemsView to facilitate the aggregation of filter lists.
+    /// Method UpdateUserInterfaceGroupsSelected updates the selected Controls (CollectionViews to display themed data) to facilitate the aggregation of filter lists.
     /// </value>
     private void UpdateUserInterfaceGroupsSelected(IEnumerable<GroupDescriptor> currentList)
     {
         // Builds the group rows to mark in the groups view.
-        var Exploresel = new List<object>();
+        var rowsToSelect = new List<object>();
 
         foreach (GroupDescriptor item in currentList)
         {
@@ -409,11 +409,11 @@ public class FilterPageViewModel : ViewModelBase
 
             if (result != null)
             {
-                Exploresel.Add(item);
+                rowsToSelect.Add(item);
             }
         }
 
-        (GroupsCollectionView as SelectableItemsView)?.UpdateSelectedItems(Exploresel);
+        GroupsCollectionView?.UpdateSelectedItems(rowsToSelect);
 
     }
 }

@@ -107,7 +107,7 @@ public class SettingsPageViewModel : ViewModelBase
     /// <summary>
     /// Counts the taps on the hidden label of the Settings Page that trigger the secret function.
     /// </summary>
-    private int RequestsToDisablePremium = 0;
+    private int _secretFunctionTaps = 0;
 
     /// <summary>
     ///  ViewModel Command Action is a Type of Class Member Definition to handle an Action for both:
@@ -166,11 +166,11 @@ public class SettingsPageViewModel : ViewModelBase
         _localizationService = localizationService;
         _appStateService = appStateService;
         // A null language list from the service falls back to an empty list.
-        IEnumerable<string> l = _localizationService.GetAvailableLanguages() ?? new List<string>();
+        IEnumerable<string> languages = _localizationService.GetAvailableLanguages() ?? new List<string>();
         // Falls back to an empty string when no current language is reported, so LanguageSelected
         // is never null after construction.
         _languageSelected = _localizationService.GetCurrentLanguage() ?? "";
-        Languages = new ObservableCollection<string>(l);
+        Languages = new ObservableCollection<string>(languages);
 
         // Composed as "V", the current build, a vertical bar, then the current version string,
         // both read from MAUI's VersionTracking.
@@ -220,10 +220,10 @@ public class SettingsPageViewModel : ViewModelBase
     {
         // Adds one per tap. The counter is never reset while this view model lives, so every tap
         // after the third keeps toggling.
-        RequestsToDisablePremium = ++RequestsToDisablePremium;
+        _secretFunctionTaps++;
         // Taps one to three do nothing. Tap four flips IsAnimationPlaying (true to false once Load
         // has run), tap five flips it back, and each of these taps also shows the toast.
-        if (RequestsToDisablePremium > 3)
+        if (_secretFunctionTaps > 3)
         {
             IsAnimationPlaying = !IsAnimationPlaying;
             // A new token source is created for each toast; nothing here cancels it, so the toast

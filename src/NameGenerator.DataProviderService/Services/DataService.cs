@@ -45,7 +45,7 @@ namespace NameGenerator.DataProviderService.Services
 
             if (Groups != null)
             {
-                _groupsSelected = Groups?.Select(x => x.Name).ToList();
+                _groupsSelected = Groups.Select(x => x.Name).ToList();
             }
 
         }
@@ -101,12 +101,12 @@ namespace NameGenerator.DataProviderService.Services
         {
             return await Task.Run(() =>
             {
-                var letter = _tags.Where(x => !x.HasBeenMarked).ToList().RandomOrDefault();
-                if (letter != null)
+                var content = _tags.Where(x => !x.HasBeenMarked).ToList().RandomOrDefault();
+                if (content != null)
                 {
-                    letter.HasBeenMarked = true;
+                    content.HasBeenMarked = true;
                 }
-                return letter;
+                return content;
             });
         }
 
@@ -114,13 +114,13 @@ namespace NameGenerator.DataProviderService.Services
         {
             return await Task.Run(() =>
             {
-                var tmp = _pictures[_currentPictureIndex];
+                var picture = _pictures[_currentPictureIndex];
                 _currentPictureIndex++;
                 if (_currentPictureIndex >= _totalpictures - 1)
                 {
                     _currentPictureIndex = 0;
                 }
-                return tmp;
+                return picture;
             });
         }
 
@@ -140,19 +140,18 @@ namespace NameGenerator.DataProviderService.Services
                             {
                                 continue;
                             }
-                            var grp = res.FirstOrDefault(x => x.Name == group);
-                            if (grp == null)
+                            var existing = res.FirstOrDefault(x => x.Name == group);
+                            if (existing == null)
                             {
-                                var grd = new GroupDescriptor
+                                res.Add(new GroupDescriptor
                                 {
                                     Name = group,
                                     TagsCount = 1
-                                };
-                                res.Add(grd);
+                                });
                             }
                             else
                             {
-                                grp.TagsCount = grp.TagsCount+1;
+                                existing.TagsCount++;
                             }
                         }
                     }
@@ -178,19 +177,18 @@ namespace NameGenerator.DataProviderService.Services
                             {
                                 continue;
                             }
-                            var grp = res.FirstOrDefault(x => x.Name == category);
-                            if (grp == null)
+                            var existing = res.FirstOrDefault(x => x.Name == category);
+                            if (existing == null)
                             {
-                                var grd = new CategoryDescriptor
+                                res.Add(new CategoryDescriptor
                                 {
                                     Name = category,
                                     TagsCount = 1
-                                };
-                                res.Add(grd);
+                                });
                             }
                             else
                             {
-                                grp.TagsCount = grp.TagsCount + 1;
+                                existing.TagsCount++;
                             }
                         }
                     }

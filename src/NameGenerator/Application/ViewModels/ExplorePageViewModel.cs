@@ -9,7 +9,7 @@ namespace NameGenerator.Application.ViewModels
 {
     public class ExplorePageViewModel: ViewModelBase
     {
-        #region Properies
+        #region Properties
 
         private readonly INavigationService _navigationService;
         private readonly IDataService _dataService;
